@@ -27,7 +27,7 @@ namespace pl_nach_kyc_console
                 Console.WriteLine("-----Process Started-----");
                 ConsoleRequest consoleRequest = new ConsoleRequest();
 
-                string url = "https://lending-api.example/lms_query_gen/api/v1/QueryExecute/getQueryData";
+                string url = appConfig.BaseUrl + "QueryExecute/getQueryData";
 
                 queryExecuteRequest.query = "select t.mandate_id || '|' || t.loan_no || '|' || p.customer_id OutputData from lms_los.Tbl_Nach_Registration  t,lms_los.pl_loan_master p,lms_los.KARZA_KYC_DETAILS f where  p.loan_date>='1/oct/2023' and t.application_id = p.application_id  and p.customer_id=f.cust_id and  f.umrn_code is null";
                 url = url + "?QUERY=" + Uri.EscapeDataString(queryExecuteRequest.query);
@@ -46,8 +46,8 @@ namespace pl_nach_kyc_console
 
                 if (queryExecuteResponse1.outputData != null)
                 {
-                    string url2 = "https://lending-api.example/tw/enach_public/api/v1/eNach/RetrieveSource";
-                    string url3 = "https://lending-api.example/tw/enach_public/api/v1/eNach/RetrieveMandate";
+                    string url2 = appConfig.Publicurl + "eNach/RetrieveSource";
+                    string url3 = appConfig.Publicurl + "eNach/RetrieveMandate";
 
                     for (int i = 0; i < queryExecuteResponse1.outputData.Count; i++)
                     {
@@ -71,7 +71,7 @@ namespace pl_nach_kyc_console
                             if (nachRes.id != null)
                             {
                                 int count = 0;
-                                string url4 = "https://lending-api.example/lms_query_gen/api/v1/QueryExecute";
+                                string url4 = appConfig.BaseUrl + "QueryExecute";
                                 eNachDataResponse nachResult = new ApiManager().InvokePostHttpClient<eNachDataResponse, eNachDataRequest>(nachRes, url3);
 
                                 if (nachResult.data != null)
@@ -81,7 +81,7 @@ namespace pl_nach_kyc_console
                                     queryExecuteResponse = new ApiManager().InvokePostHttpClients<QueryExecuteResponse, QueryExecuteRequest>(queryExecuteRequest, url4).Item1;
 
                                     string count1 = "select count(*) OutputData from lms_los.KARZA_KYC_DETAILS t where t.CUST_ID='" + EscapeSql(enachget.customer_id) + "' ";
-                                    string url5 = "https://lending-api.example/lms_query_gen/api/v1/QueryExecute/getQueryData";
+                                    string url5 = appConfig.BaseUrl + "QueryExecute/getQueryData";
                                     url = url5 + "?QUERY=" + Uri.EscapeDataString(count1);
 
                                     QueryExecuteResponse queryExecuteResponse2 = new QueryExecuteResponse();

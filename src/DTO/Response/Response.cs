@@ -14,6 +14,13 @@ namespace pl_nach_kyc_console.DTO.Response
 
     }
 
+    public class Response<T>
+    {
+        public string status { get; set; }
+        public string apiStatus { get; set; }
+        public string responseMsg { get; set; }
+    }
+
     public class ApiStatusConstants
     {
         public static string COMPLETED="COMPLETED";
