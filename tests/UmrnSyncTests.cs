@@ -32,7 +32,6 @@ namespace pl_nach_kyc_console.Tests
         {
             Support.Clear();
             Support.SeedRegistration("src_1", "LN1", "C1");
-            Support.Execute("insert into enach.source (id, mandate) values ('src_1', 'md_1'); insert into enach.mandate (id, status, umrn) values ('md_1', 'active', 'UMRN0001')");
 
             var output = Support.RunSync("http://127.0.0.1:1/");
 

@@ -50,10 +50,10 @@ namespace LendingApi
                     Query(context, (string)JObject.Parse(body)["query"], false);
                     break;
                 case "/tw/enach_public/api/v1/eNach/RetrieveSource":
-                    Lookup(context, "select id, 'source' as `object`, mandate from enach.source where id = @id", body);
+                    Lookup(context, "select id, 'source' as `object`, mandate from enach.source where id = @id", (string)JObject.Parse(body)["id"]);
                     break;
                 case "/tw/enach_public/api/v1/eNach/RetrieveMandate":
-                    Lookup(context, "select id, 'mandate' as `object`, status, umrn from enach.mandate where id = @id", body);
+                    Lookup(context, "select id, 'mandate' as `object`, status, umrn from enach.mandate where id = @id", (string)JObject.Parse(body)["id"]);
                     break;
                 default:
                     Write(context, 404, "Not found");
@@ -84,9 +84,8 @@ namespace LendingApi
             Write(context, 200, new JObject { ["outputData"] = rows }.ToString());
         }
 
-        private static void Lookup(HttpListenerContext context, string sql, string body)
+        private static void Lookup(HttpListenerContext context, string sql, string id)
         {
-            var id = (string)JObject.Parse(body)["id"];
             JObject data = null;
             using (var connection = new MySqlConnection(_connectionString))
             {
