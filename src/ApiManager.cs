@@ -101,7 +101,7 @@ namespace pl_nach_kyc_console
             catch (Exception ex)
             {
                 T defaultObj = Activator.CreateInstance<T>();
-                rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result.ToString();
                 return Tuple.Create(defaultObj, rObj);
 
             }
@@ -126,7 +126,7 @@ namespace pl_nach_kyc_console
             //and stored in serializedJson
             var serializedJson = JsonConvert.SerializeObject(obj);
             var rObj = string.Empty;
-            object resultObject = new object();
+            object resultObject = Activator.CreateInstance<T>();
             using (var client = new HttpClient())
             {
                 client.DefaultRequestHeaders.Clear();
@@ -197,7 +197,7 @@ namespace pl_nach_kyc_console
                 {
                 }
                 T defaultObj = Activator.CreateInstance<T>();
-                rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result.ToString();
                 return Tuple.Create(defaultObj, rObj);
             }
             catch (Exception ex)
@@ -205,8 +205,12 @@ namespace pl_nach_kyc_console
                 // Handle other exceptions
 
                 T defaultObj = Activator.CreateInstance<T>();
-                rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result.ToString();
                 return Tuple.Create(defaultObj, rObj);
+            }
+            finally
+            {
+                token.Dispose();
             }
         }
 
@@ -255,7 +259,7 @@ namespace pl_nach_kyc_console
             catch (Exception ex)
             {
                 T defaultObj = Activator.CreateInstance<T>();
-                rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result.ToString();
                 return Tuple.Create(defaultObj, rObj);
 
             }

@@ -7,6 +7,7 @@ namespace pl_nach_kyc_console
     {
         public static string _baseurl;
         public static string _publicurl;
+        public static string _losconnectionstring;
 
         public AppConfigManager()
         {
@@ -15,6 +16,7 @@ namespace pl_nach_kyc_console
             {
                 _baseurl = ConfigurationManager.AppSettings["BaseUrl"];
                 _publicurl = ConfigurationManager.AppSettings["Publicurl"];
+                _losconnectionstring = ConfigurationManager.AppSettings["LosConnectionString"];
             }
             catch (Exception ex)
             {
@@ -27,6 +29,7 @@ namespace pl_nach_kyc_console
 
         public string BaseUrl { get { return _baseurl; } set { _baseurl = value; } }
         public string Publicurl { get { return _publicurl; } set { _publicurl = value; } }
+        public string LosConnectionString { get { return _losconnectionstring; } set { _losconnectionstring = value; } }
 
         #endregion
     }

@@ -23,7 +23,7 @@ namespace pl_nach_kyc_console
 
         public DbConnectionHandler()
         {
-            connectionString = "Data Source=(DESCRIPTION= (ADDRESS_LIST=(ADDRESS=(PROTOCOL=TCP)(HOST=10.192.5.13 )(PORT=1521))) (CONNECT_DATA=(SERVICE_NAME=testdb))); User Id=cv_los ;Password=<password>";//UAT
+            connectionString = appConfiguration.LosConnectionString;
         }
 
         public string connectionString

@@ -120,6 +120,7 @@ namespace pl_nach_kyc_console
                 response.status = ResponseTypeContants.ERROR;
                 response.apiStatus = ApiStatusConstants.NOT_COMPLETED;
                 response.responseMsg = ex.ToString();
+                Console.WriteLine(response.responseMsg);
             }
 
             Console.ReadLine();

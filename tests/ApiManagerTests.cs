@@ -26,13 +26,34 @@ namespace pl_nach_kyc_console.Tests
         }
 
         [Fact]
-        public void RefusedSqlGivesADefaultResponseAndTheServersMessage()
+        public void AnErrorStatusGivesADefaultResponseAndTheServersMessage()
         {
             var result = new ApiManager().InvokePostHttpClients<QueryExecuteResponse, QueryExecuteRequest>(
                 new QueryExecuteRequest { query = "update lms_los.no_such_table set x = 1" }, QueryUrl);
+            var mandate = new ApiManager().InvokePostHttpClient<MandatePostResponseConsole, newCustPaymentRequest>(
+                new newCustPaymentRequest { id = "src_1" }, LendingApiFixture.Url + "no/such/route");
 
             Assert.Null(result.Item1.outputData);
             Assert.Contains("no_such_table", result.Item2);
+            Assert.Null(mandate.data);
+        }
+
+        [Fact]
+        public void AnUnreachableServerGivesADefaultResponseAndTheError()
+        {
+            const string Unreachable = "http://127.0.0.1:1/";
+            var api = new ApiManager();
+
+            foreach (var result in new[]
+            {
+                api.InvokeGetHttpClientWithAuthorizationRequest<QueryExecuteResponse, QueryExecuteRequest>(new QueryExecuteRequest(), Unreachable),
+                api.InvokePostHttpClients<QueryExecuteResponse, QueryExecuteRequest>(new QueryExecuteRequest(), Unreachable),
+                api.InvokeGetHttpClientWithAuthorizationRequestsss<QueryExecuteResponse, object>(null, Unreachable),
+            })
+            {
+                Assert.Null(result.Item1.outputData);
+                Assert.Contains("HttpRequestException", result.Item2);
+            }
         }
     }
 }

@@ -47,12 +47,13 @@ namespace pl_nach_kyc_console.Tests
             });
         }
 
-        // Runs the built program with BaseUrl and Publicurl at the given server; returns what it printed.
-        public static string RunSync(string url)
+        // Runs the built program with BaseUrl at the given server and Publicurl at publicUrl (else the same);
+        // returns what it printed.
+        public static string RunSync(string url, string publicUrl = null)
         {
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pl_nach_kyc_console.exe.config"),
                 "<configuration><appSettings><add key=\"BaseUrl\" value=\"" + url + "lms_query_gen/api/v1/\" />" +
-                "<add key=\"Publicurl\" value=\"" + url + "tw/enach_public/api/v1/\" /></appSettings></configuration>");
+                "<add key=\"Publicurl\" value=\"" + (publicUrl ?? url) + "tw/enach_public/api/v1/\" /></appSettings></configuration>");
             var process = Mono("pl_nach_kyc_console.exe", "");
             process.StandardInput.Close();
             var output = process.StandardOutput.ReadToEnd();

@@ -28,7 +28,7 @@ namespace pl_nach_kyc_console.Tests
         }
 
         [Fact]
-        public void SyncWithTheQueryApiUnreachablePrintsTheErrorAndChangesNothing()
+        public void SyncWithAnApiUnreachablePrintsTheErrorAndChangesNothing()
         {
             Support.Clear();
             Support.SeedRegistration("src_1", "LN1", "C1");
@@ -37,6 +37,12 @@ namespace pl_nach_kyc_console.Tests
 
             Assert.Contains("HttpRequestException", output);
             Assert.Contains("-----Process Completed-----", output);
+            Assert.Equal(new object[] { DBNull.Value, DBNull.Value }, Support.Umrns("src_1", "C1"));
+
+            output = Support.RunSync(LendingApiFixture.Url, "http://127.0.0.1:1/");
+
+            Assert.Contains("HttpRequestException", output);
+            Assert.DoesNotContain("-----Process Completed-----", output);
             Assert.Equal(new object[] { DBNull.Value, DBNull.Value }, Support.Umrns("src_1", "C1"));
         }
     }
