@@ -32,7 +32,6 @@ namespace pl_nach_kyc_console
         /// <returns></returns>
         public T InvokeGetHttpClientWithoutRequest<T>(string url, string token = null)
         {
-            var endpoint = url;
             var response = new HttpResponseMessage() { StatusCode = HttpStatusCode.BadRequest };
             var rObj = string.Empty;
             var obj = new object();
@@ -46,10 +45,10 @@ namespace pl_nach_kyc_console
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
 
-                response = client.GetAsync(endpoint).Result;
+                response = client.GetAsync(url).Result;
                 if (response.IsSuccessStatusCode)
                 {
-                    rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                    rObj = response.Content.ReadAsStringAsync().Result;
                     obj = JsonConvert.DeserializeObject<T>(rObj);
                 }
             }
@@ -67,7 +66,6 @@ namespace pl_nach_kyc_console
         /// <returns></returns>
         public Tuple<T, string> InvokeGetHttpClientWithAuthorizationRequest<T, F>(F obj, string url)
         {
-            var endpoint = url;
 
 
             string json = JsonConvert.SerializeObject(obj);
@@ -80,10 +78,10 @@ namespace pl_nach_kyc_console
 
                 using (var client = new HttpClient())
                 {
-                    response = client.PostAsync(endpoint, new StringContent(json, Encoding.UTF8, "application/json")).Result;
+                    response = client.PostAsync(url, new StringContent(json, Encoding.UTF8, "application/json")).Result;
                     if (response.IsSuccessStatusCode)
                     {
-                        rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                        rObj = response.Content.ReadAsStringAsync().Result;
                         resultObject = JsonConvert.DeserializeObject<T>(rObj);
 
                         return Tuple.Create((T)resultObject, rObj);
@@ -91,7 +89,7 @@ namespace pl_nach_kyc_console
                     else
                     {
                         T defaultObj = Activator.CreateInstance<T>();
-                        rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                        rObj = response.Content.ReadAsStringAsync().Result;
                         return Tuple.Create(defaultObj, rObj);
 
                     }
@@ -101,7 +99,7 @@ namespace pl_nach_kyc_console
             catch (Exception ex)
             {
                 T defaultObj = Activator.CreateInstance<T>();
-                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result.ToString();
+                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result;
                 return Tuple.Create(defaultObj, rObj);
 
             }
@@ -133,7 +131,7 @@ namespace pl_nach_kyc_console
                 response = client.PostAsync(url, new StringContent(serializedJson, Encoding.UTF8, "application/json")).Result;
                 if (response.IsSuccessStatusCode)
                 {
-                    rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                    rObj = response.Content.ReadAsStringAsync().Result;
                     resultObject = JsonConvert.DeserializeObject<T>(rObj);
 
                 }
@@ -152,7 +150,6 @@ namespace pl_nach_kyc_console
         public Tuple<T, string> InvokePostHttpClients<T, F>(F obj, string url)
 
         {
-            var endpoint = url;
             //using System.Net.Http; as reference
             var response = new HttpResponseMessage() { StatusCode = HttpStatusCode.BadRequest };
 
@@ -170,10 +167,10 @@ namespace pl_nach_kyc_console
                     client.Timeout = TimeSpan.FromMinutes(10); // Set the timeout for the entire HTTP request (including the response)
                     token.CancelAfter(client.Timeout);
 
-                    response = client.PostAsync(endpoint, new StringContent(serializedJson, Encoding.UTF8, "application/json"), token.Token).Result;
+                    response = client.PostAsync(url, new StringContent(serializedJson, Encoding.UTF8, "application/json"), token.Token).Result;
                     if (response.IsSuccessStatusCode)
                     {
-                        rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                        rObj = response.Content.ReadAsStringAsync().Result;
                         resultObject = JsonConvert.DeserializeObject<T>(rObj);
 
                         return Tuple.Create((T)resultObject, rObj);
@@ -181,7 +178,7 @@ namespace pl_nach_kyc_console
                     else
                     {
                         T defaultObj = Activator.CreateInstance<T>();
-                        rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                        rObj = response.Content.ReadAsStringAsync().Result;
                         return Tuple.Create(defaultObj, rObj);
                     }
                 }
@@ -197,7 +194,7 @@ namespace pl_nach_kyc_console
                 {
                 }
                 T defaultObj = Activator.CreateInstance<T>();
-                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result.ToString();
+                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result;
                 return Tuple.Create(defaultObj, rObj);
             }
             catch (Exception ex)
@@ -205,7 +202,7 @@ namespace pl_nach_kyc_console
                 // Handle other exceptions
 
                 T defaultObj = Activator.CreateInstance<T>();
-                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result.ToString();
+                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result;
                 return Tuple.Create(defaultObj, rObj);
             }
             finally
@@ -224,10 +221,8 @@ namespace pl_nach_kyc_console
         /// <returns></returns>
         public Tuple<T, string> InvokeGetHttpClientWithAuthorizationRequestsss<T, F>(F obj, string url)
         {
-            var endpoint = url;
 
 
-            string json = JsonConvert.SerializeObject(obj);
             var response = new HttpResponseMessage() { StatusCode = HttpStatusCode.BadRequest };
             var rObj = string.Empty;
             var resultObject = new object();
@@ -241,7 +236,7 @@ namespace pl_nach_kyc_console
                     response = client.GetAsync(url).Result;
                     if (response.IsSuccessStatusCode)
                     {
-                        rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                        rObj = response.Content.ReadAsStringAsync().Result;
                         resultObject = JsonConvert.DeserializeObject<T>(rObj);
 
                         return Tuple.Create((T)resultObject, rObj);
@@ -249,7 +244,7 @@ namespace pl_nach_kyc_console
                     else
                     {
                         T defaultObj = Activator.CreateInstance<T>();
-                        rObj = response.Content.ReadAsStringAsync().Result.ToString();
+                        rObj = response.Content.ReadAsStringAsync().Result;
                         return Tuple.Create(defaultObj, rObj);
 
                     }
@@ -259,7 +254,7 @@ namespace pl_nach_kyc_console
             catch (Exception ex)
             {
                 T defaultObj = Activator.CreateInstance<T>();
-                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result.ToString();
+                rObj = response.Content == null ? ex.ToString() : response.Content.ReadAsStringAsync().Result;
                 return Tuple.Create(defaultObj, rObj);
 
             }
