@@ -3,9 +3,6 @@ using System;
 
 
 using System.Data;
-using System.Data.SqlClient;
-using System.Security.Cryptography;
-using System.Data.Common;
 
 using Oracle.ManagedDataAccess.Client;
 
@@ -52,10 +49,8 @@ namespace pl_nach_kyc_console
         {
             DataTable dt = new DataTable();
             OracleConnection sqlConnection = new OracleConnection(connectionString);
-            OracleCommand cmd = new OracleCommand();
             try
             {
-                cmd.CommandType = CommandType.Text;
                 sqlConnection.Open();
                 OracleDataAdapter da = new OracleDataAdapter(queryName, sqlConnection);
                 da.Fill(dt);
@@ -83,13 +78,10 @@ namespace pl_nach_kyc_console
 
             try
             {
-                CommandType commandType = CommandType.Text;
-                OracleParameter parameter = new OracleParameter();
-
                 using (connection = new OracleConnection(connectionString))
                 {
                     connection.Open();
-                    result = SqlMapper.Execute(connection, query, commandType: commandType);
+                    result = SqlMapper.Execute(connection, query, commandType: CommandType.Text);
                 }
             }
             catch (Exception ex)

@@ -72,15 +72,6 @@ namespace Oracle.ManagedDataAccess.Client
         }
     }
 
-    public sealed class OracleCommand
-    {
-        public CommandType CommandType { get; set; }
-    }
-
-    public sealed class OracleParameter
-    {
-    }
-
     public sealed class OracleDataAdapter
     {
         private readonly MySqlDataAdapter _adapter;
