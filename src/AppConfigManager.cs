@@ -11,7 +11,6 @@ namespace pl_nach_kyc_console
 
         public AppConfigManager()
         {
-            String methodName = String.Empty;
             try
             {
                 _baseurl = ConfigurationManager.AppSettings["BaseUrl"];

@@ -17,7 +17,6 @@ namespace pl_nach_kyc_console
             var response = new DTO.Response.Response<GetEnachResponse>();
             eNachGetRequest enachget = new eNachGetRequest();
 
-            GetEnachResponse Enach = new GetEnachResponse();
             newCustPaymentRequest newRes = new newCustPaymentRequest();
             eNachDataRequest nachRes = new eNachDataRequest();
             QueryExecuteRequest queryExecuteRequest = new QueryExecuteRequest();
@@ -25,7 +24,6 @@ namespace pl_nach_kyc_console
             try
             {
                 Console.WriteLine("-----Process Started-----");
-                ConsoleRequest consoleRequest = new ConsoleRequest();
 
                 string url = appConfig.BaseUrl + "QueryExecute/getQueryData";
 
@@ -56,9 +54,9 @@ namespace pl_nach_kyc_console
                         Console.WriteLine(i);
                         Console.WriteLine("-----API call 1-----");
 
-                        enachget.MandateCode = inputString[0].ToString();
-                        enachget.LoanNo = inputString[1].ToString();
-                        enachget.customer_id = inputString[2].ToString();
+                        enachget.MandateCode = inputString[0];
+                        enachget.LoanNo = inputString[1];
+                        enachget.customer_id = inputString[2];
 
                         Console.WriteLine("-----API Call 2-----");
 
